@@ -150,6 +150,10 @@ public partial class WordJiggleScript : MonoBehaviour
 			utils.DebugLog("wuerfel_string: " + wuerfel_string);
 			wortbuch.Finde_Wort(wuerfel_string);
 		}
+		if (Input.GetKeyDown("e"))
+		{
+			gui_script.Init_WortEditor();
+		}
 		if (Input.GetKeyDown("mouse 0"))
 		{
 			if (typ_spieler[akt_spieler] != 2)
@@ -298,6 +302,7 @@ public partial class WordJiggleScript : MonoBehaviour
 	{
 		yield return new WaitForSeconds((float)2);
 		gef_wort = was;
+		Wortpunkte_Berechnen();
 		Init_Eintragen();
 		yield break;
 	}
@@ -382,6 +387,10 @@ public partial class WordJiggleScript : MonoBehaviour
 		if (akt_spieler > anz_spieler)
 		{
 			akt_spieler = 1;
+			while ((akt_spieler < 6) && (typ_spieler[akt_spieler] == 0))
+			{
+				akt_spieler++;
+			}
 			akt_runde++;
 			utils.DebugLog("Neue Runde ...");
 		}
@@ -583,6 +592,31 @@ public partial class WordJiggleScript : MonoBehaviour
 			bool erg = wortbuch.Check_Buch(gef_wort);
 			wort_ok = erg;
 			Wortpunkte_Berechnen();
+		}
+	}
+
+	public virtual void Klick_Wort()
+	{
+		for (int r = 0; r < gef_wort.Length; r++)
+		{
+			if (!utils.MausRect(rectWort[r]))
+			{
+				continue;
+			}
+			string bs = gef_wort[r].ToString();
+			gef_wort = gef_wort.Remove(r, 1);
+			for (int i = 1; i <= cnt_wuerfel; i++)
+			{
+				if (!t_wuerfel[i].zeigen && (t_wuerfel[i].bs[t_wuerfel[i].akt_seite] == bs))
+				{
+					t_wuerfel[i].zeigen = true;
+					break;
+				}
+			}
+			bool erg = wortbuch.Check_Buch(gef_wort);
+			wort_ok = erg;
+			Wortpunkte_Berechnen();
+			break;
 		}
 	}
 
