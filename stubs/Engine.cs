@@ -29,7 +29,7 @@ namespace UnityEngine
 		static List<string> drawing = new List<string>();
 
 		// what the last frame drew
-		public static string Screen { get; private set; } = "";
+		public static string LastFrame { get; private set; } = "";
 
 		public static void LoadScene()
 		{
@@ -81,7 +81,7 @@ namespace UnityEngine
 			{
 				case "click":
 					click = new Vector2(float.Parse(words[1], CultureInfo.InvariantCulture), float.Parse(words[2], CultureInfo.InvariantCulture));
-					Input.mousePosition = new Vector3(click.x, UnityEngine.Screen.height - click.y, 0);
+					Input.mousePosition = new Vector3(click.x, Screen.height - click.y, 0);
 					GUI.focusedControl = "";
 					keysDown.Add("mouse 0");
 					Frame();
@@ -100,7 +100,7 @@ namespace UnityEngine
 					for (int i = 0; i < frames && !quit; i++) Frame();
 					break;
 				case "screen":
-					Console.Write(Screen);
+					Console.Write(LastFrame);
 					break;
 				case "quit":
 					quit = true;
@@ -123,7 +123,7 @@ namespace UnityEngine
 			}
 			drawing.Clear();
 			foreach (MonoBehaviour b in behaviours.ToList()) Call(b, "OnGUI");
-			Screen = string.Join("", drawing.Select(d => d + "\n"));
+			LastFrame = string.Join("", drawing.Select(d => d + "\n"));
 			typed = null;
 			keysDown.Clear();
 			keysHeld.Clear();

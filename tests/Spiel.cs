@@ -34,7 +34,7 @@ static class Spiel
 		foreach (string b in befehle) Engine.Command(b);
 	}
 
-	public static string Bild { get { return Engine.Screen; } }
+	public static string Bild { get { return Engine.LastFrame; } }
 
 	public static WordJiggleScript Jiggle { get { return GameObject.Find("WordJiggle").GetComponent(typeof(WordJiggleScript)) as WordJiggleScript; } }
 
