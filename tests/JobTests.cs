@@ -25,7 +25,8 @@ public class JobTests
 		{
 			Starten(sprache);
 			string kurz = sprache.Substring(0, 2);
-			Assert.Contains(kurz == "de" ? "label \"Einzelspieler\"" : "label \"Single player\"", Bild);
+			string[] texte = kurz == "de" ? new[] { "Einzelspieler", "Mehrspieler", "Optionen", "Bestenliste", "Hilfe", "Beenden" } : Menu;
+			foreach (string text in texte) Assert.Contains("label \"" + text + "\"", Bild);
 			Einzelspiel();
 			string[] wuerfel = File.ReadAllText(Path.Combine(System.AppContext.BaseDirectory, "Resources/data/wuerfel_" + kurz + ".txt")).Replace("\n", "").Split('#');
 			for (int i = 1; i <= 13; i++)

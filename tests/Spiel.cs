@@ -14,7 +14,7 @@ static class Spiel
 	// jeder Test in einem neuen Arbeitsordner (PlayerPrefs, save/)
 	public static void Starten(string sprache = "en_US.UTF-8")
 	{
-		string ordner = Path.Combine(Path.GetTempPath(), "wj_" + Guid.NewGuid().ToString("N"));
+		string ordner = Path.Combine(AppContext.BaseDirectory, "runs", Guid.NewGuid().ToString("N"));
 		Directory.CreateDirectory(ordner);
 		Environment.CurrentDirectory = ordner;
 		Neu_Starten(sprache);
