@@ -93,7 +93,8 @@ static class Spiel
 		int punkte = wort.Sum(bs => wortbuch.Get_BSWert(bs.ToString()));
 		for (int f = 2; f <= 4; f++)
 		{
-			if (Bonus(f) <= wort.Length) punkte += f * wortbuch.Get_BSWert(wort[Bonus(f) - 1].ToString());
+			int pos = Bonus(f);
+			if (pos <= wort.Length) punkte += f * wortbuch.Get_BSWert(wort[pos - 1].ToString());
 		}
 		return punkte;
 	}
