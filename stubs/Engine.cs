@@ -25,6 +25,7 @@ namespace UnityEngine
 		internal static Vector2 click = new Vector2(-1, -1);
 		internal static string typed;
 		static List<KeyValuePair<int, IEnumerator>> routines = new List<KeyValuePair<int, IEnumerator>>();
+		internal static Dictionary<IEnumerator, MonoBehaviour> owners = new Dictionary<IEnumerator, MonoBehaviour>();
 		static List<KeyValuePair<int, Object>> destroyed = new List<KeyValuePair<int, Object>>();
 		static List<string> drawing = new List<string>();
 
@@ -36,6 +37,7 @@ namespace UnityEngine
 			objects.Clear();
 			behaviours.Clear();
 			routines.Clear();
+			owners.Clear();
 			destroyed.Clear();
 			frame = 0;
 			quit = false;
@@ -161,6 +163,12 @@ namespace UnityEngine
 			}
 			WaitForSeconds wait = routine.Current as WaitForSeconds;
 			routines.Add(new KeyValuePair<int, IEnumerator>(frame + Frames(wait == null ? 0 : wait.seconds), routine));
+		}
+
+		// the waiting coroutines that this component started
+		internal static void Stop(MonoBehaviour b)
+		{
+			routines.RemoveAll(r => owners[r.Value] == b);
 		}
 
 		static int Frames(float seconds)

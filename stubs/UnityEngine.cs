@@ -37,8 +37,14 @@ namespace UnityEngine
 	{
 		public Coroutine StartCoroutine_Auto(IEnumerator routine)
 		{
+			Engine.owners[routine] = this;
 			Engine.Resume(routine);
 			return new Coroutine();
+		}
+
+		public void StopAllCoroutines()
+		{
+			Engine.Stop(this);
 		}
 
 		public static void print(object message)

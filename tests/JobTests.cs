@@ -217,6 +217,12 @@ public class JobTests
 		Tu("click 900 40");
 		Assert.False(Jiggle.spiel_laeuft);
 		Assert.StartsWith("texture gfx/menu ", Bild);
+		// auch während der Computer sein Wort gleich einträgt
+		Neu_Starten();
+		Mehrspieler(2);
+		Tu("click 900 600", "wait 2", "click 900 40", "wait 3");
+		Assert.StartsWith("texture gfx/menu ", Bild);
+		Assert.Equal("", Jiggle.wort[1, 1]);
 	}
 
 	[Fact]

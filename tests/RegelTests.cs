@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -29,6 +31,11 @@ public class RegelTests
 		Assert.Contains(Punkte_Label(Punkte(wort)), Bild);
 		Assert.True(Jiggle.t_wuerfel[11].zeigen);
 		Assert.Contains("texture gfx/falsch ", Bild);
+		// Buchstabenwerte auch ohne # nach dem letzten Eintrag; der Wert des Buchstabens an einer Stelle
+		File.WriteAllText(Path.Combine(AppContext.BaseDirectory, "Resources/data/bs_probe.txt"), "A,1,1#\nB,1,3");
+		wortbuch.Init_Buch("wortbuch_en", "bs_probe");
+		Assert.Equal(3, wortbuch.Get_BSWert("B"));
+		Assert.Equal(3, wortbuch.Get_BSWertAnPos("BA", 0));
 	}
 
 	[Fact]
@@ -76,7 +83,9 @@ public class RegelTests
 		Mehrspieler(0, 1, 1);
 		Tu("click 900 600", "wait 0.5");
 		Assert.Equal(2, Jiggle.akt_spieler);
-		Tu("click 900 600", "click 900 590", "wait 0.5", "click 900 600", "click 900 590", "wait 0.5", "click 900 590", "wait 0.5");
+		Tu("click 900 600", "click 900 590", "wait 0.5", "click 900 600", "click 100 100", "wait 0.5");
+		Assert.Equal(14, Gui.menu_modus);
+		Tu("click 900 590", "wait 0.5", "click 900 590", "wait 0.5");
 		Assert.Equal(2, Jiggle.akt_runde);
 		Assert.Equal(2, Jiggle.akt_spieler);
 	}

@@ -296,6 +296,7 @@ public partial class WordJiggleScript : MonoBehaviour
 		ki_status = string.Empty;
 		ki_wait_timer = 0;
 		ki_wait_danach = string.Empty;
+		StopAllCoroutines();
 	}
 
 	public virtual System.Collections.IEnumerator Eintragen_KI(string was)

@@ -44,7 +44,7 @@ public class wortbuch : MonoBehaviour {
 		res=res.Replace("\r",""); //Apple fix
 		string[] ztext = res.Split(new char[]{"#"[0]});
 		
-		bs_info=new c_bs_info[ztext.Length-1];
+		bs_info=new c_bs_info[res.EndsWith("#") ? ztext.Length-1 : ztext.Length];
 		
 		for (int j=0;j<ztext.Length;j++) {
 			 if (ztext[j].Length>3) {
@@ -131,7 +131,7 @@ public class wortbuch : MonoBehaviour {
 	
 	public static int Get_BSWertAnPos(string was, int wo) {
 		if (wo >= was.Length) return 0;
-		return bs_info[wo].wert;
+		return Get_BSWert(was[wo].ToString());
 	}
 	
 	//Suche im deutschen Woerterbuch!!

@@ -484,6 +484,7 @@ public class GUIScript : MonoBehaviour{
 
 			editor_scroll = (int)GUI.VerticalScrollbar (new Rect (576 * scx, 32 * scy, 64 * scx, 704 * scy), editor_scroll, 11.0f, 0, 100);
 			if (alt_editor_scroll != editor_scroll) {
+				Setze_UserWorte();
 				editor_zeiger = editor_scroll;
 				alt_editor_scroll = editor_scroll;
 
@@ -538,8 +539,8 @@ public class GUIScript : MonoBehaviour{
 	
 	public virtual IEnumerator Update_WortEintrag () {
 		if (utils.MausRect(new Rect(864 * scx, 562 * scy, 128 * scx, 64 * scy))
-		&& game_script.typ_spieler[game_script.akt_spieler] != 2
-		|| letzter_spieler) {
+		&& (game_script.typ_spieler[game_script.akt_spieler] != 2
+		|| letzter_spieler)) {
 			yield return new WaitForSeconds(0.3f);
 			if (letzter_spieler && game_script.anz_spieler > 1) Init_PunkteListe();
 			
