@@ -24,8 +24,7 @@ namespace UnityEngine
 		internal static HashSet<string> keysHeld = new HashSet<string>();
 		internal static Vector2 click = new Vector2(-1, -1);
 		internal static string typed;
-		static List<KeyValuePair<int, IEnumerator>> routines = new List<KeyValuePair<int, IEnumerator>>();
-		internal static Dictionary<IEnumerator, MonoBehaviour> owners = new Dictionary<IEnumerator, MonoBehaviour>();
+		static List<(int frame, IEnumerator routine, MonoBehaviour owner)> routines = new List<(int, IEnumerator, MonoBehaviour)>();
 		static List<KeyValuePair<int, Object>> destroyed = new List<KeyValuePair<int, Object>>();
 		static List<string> drawing = new List<string>();
 
@@ -37,7 +36,6 @@ namespace UnityEngine
 			objects.Clear();
 			behaviours.Clear();
 			routines.Clear();
-			owners.Clear();
 			destroyed.Clear();
 			frame = 0;
 			quit = false;
@@ -118,10 +116,10 @@ namespace UnityEngine
 		{
 			frame++;
 			foreach (MonoBehaviour b in behaviours.ToList()) Call(b, "Update");
-			foreach (var r in routines.Where(r => r.Key <= frame).ToList())
+			foreach (var r in routines.Where(r => r.frame <= frame).ToList())
 			{
 				routines.Remove(r);
-				Resume(r.Value);
+				Resume(r.routine, r.owner);
 			}
 			drawing.Clear();
 			foreach (MonoBehaviour b in behaviours.ToList()) Call(b, "OnGUI");
@@ -150,7 +148,7 @@ namespace UnityEngine
 		}
 
 		// runs to the next yield: WaitForSeconds resumes it when the clock has moved on that far, null the next frame
-		internal static void Resume(IEnumerator routine)
+		internal static void Resume(IEnumerator routine, MonoBehaviour owner)
 		{
 			try
 			{
@@ -162,13 +160,13 @@ namespace UnityEngine
 				return;
 			}
 			WaitForSeconds wait = routine.Current as WaitForSeconds;
-			routines.Add(new KeyValuePair<int, IEnumerator>(frame + Frames(wait == null ? 0 : wait.seconds), routine));
+			routines.Add((frame + Frames(wait == null ? 0 : wait.seconds), routine, owner));
 		}
 
 		// the waiting coroutines that this component started
 		internal static void Stop(MonoBehaviour b)
 		{
-			routines.RemoveAll(r => owners[r.Value] == b);
+			routines.RemoveAll(r => r.owner == b);
 		}
 
 		static int Frames(float seconds)

@@ -37,8 +37,7 @@ namespace UnityEngine
 	{
 		public Coroutine StartCoroutine_Auto(IEnumerator routine)
 		{
-			Engine.owners[routine] = this;
-			Engine.Resume(routine);
+			Engine.Resume(routine, this);
 			return new Coroutine();
 		}
 
