@@ -1,9 +1,8 @@
 using System;
-using System.Collections.Generic;
 using UnityEngine;
 
 [Serializable]
-public partial class WordJiggleScript : MonoBehaviour
+public class WordJiggleScript : MonoBehaviour
 {
 	private float scx;
 	private float scy;
@@ -16,7 +15,7 @@ public partial class WordJiggleScript : MonoBehaviour
 	private string wuerfel_string;
 	private bool wuerfeln_fertig;
 	private bool wuerfeln_gestartet;
-	public int[,] punkte;
+	public int[,] punkte = new int[0, 0];
 	public string[,] wort = new string[21, 7];
 	public int[] gesamt_punkte = new int[21];
 	public int anz_spieler;
@@ -59,20 +58,10 @@ public partial class WordJiggleScript : MonoBehaviour
 	private int posBonus3;
 	private int posBonus4;
 	private GUIScript gui_script;
-	public WordJiggleScript()
-	{
-		punkte = new int[0, 0];
-		wort = new string[21, 7];
-		gesamt_punkte = new int[21];
-		gef_wort = string.Empty;
-		tipp_wort = string.Empty;
-		rectWort = new Rect[10];
-		denk_zeit = 45;
-	}
 
 	public virtual void Awake()
 	{
-		gui_script = (GUIScript)GetComponent(typeof(GUIScript));
+		gui_script = GetComponent<GUIScript>();
 		typ_spieler = new int[] { 0, 1, 2, 0, 0, 0, 0 };
 		name_spieler = new string[7];
 		punkte = new int[21, 7];
@@ -92,16 +81,16 @@ public partial class WordJiggleScript : MonoBehaviour
 		rectSpielfeld = new Rect(0, 0, Screen.width, Screen.height);
 		bmpFalsch = (Texture2D)Resources.Load("gfx/falsch");
 		bmpRichtig = (Texture2D)Resources.Load("gfx/richtig");
-		scx = (float)Screen.width / (float)1024;
-		scy = (float)Screen.height / (float)768;
-		rectOptionen = new Rect((float)26 * scx, (float)10 * scy, (float)192 * scx, (float)64 * scy);
-		rectTipp = new Rect((float)704 * scx, (float)10 * scy, (float)128 * scx, (float)64 * scy);
-		rectWuerfeln = new Rect((float)416 * scx, (float)32 * scy, (float)256 * scx, (float)96 * scy);
-		rectMenu = new Rect((float)864 * scx, (float)10 * scy, (float)128 * scx, (float)64 * scy);
-		rectReset = new Rect((float)704 * scx, (float)572 * scy, (float)128 * scx, (float)64 * scy);
-		rectOK = new Rect((float)864 * scx, (float)572 * scy, (float)128 * scx, (float)64 * scy);
-		rectGrueneFlaeche = new Rect((float)35 * scx, (float)89 * scy, (float)960 * scx, (float)460 * scy);
-		rectZeitbalken = new Rect((float)260 * scx, (float)25 * scy, (float)412 * scx, (float)10 * scy);
+		scx = Screen.width / 1024.0f;
+		scy = Screen.height / 768.0f;
+		rectOptionen = new Rect(26 * scx, 10 * scy, 192 * scx, 64 * scy);
+		rectTipp = new Rect(704 * scx, 10 * scy, 128 * scx, 64 * scy);
+		rectWuerfeln = new Rect(416 * scx, 32 * scy, 256 * scx, 96 * scy);
+		rectMenu = new Rect(864 * scx, 10 * scy, 128 * scx, 64 * scy);
+		rectReset = new Rect(704 * scx, 572 * scy, 128 * scx, 64 * scy);
+		rectOK = new Rect(864 * scx, 572 * scy, 128 * scx, 64 * scy);
+		rectGrueneFlaeche = new Rect(35 * scx, 89 * scy, 960 * scx, 460 * scy);
+		rectZeitbalken = new Rect(260 * scx, 25 * scy, 412 * scx, 10 * scy);
 		bmpZeitbalken = (Texture2D)Resources.Load("gfx/zeit_balken");
 		bmpBonus2 = (Texture2D)Resources.Load("gfx/bonus_x2");
 		bmpBonus3 = (Texture2D)Resources.Load("gfx/bonus_x3");
@@ -219,7 +208,7 @@ public partial class WordJiggleScript : MonoBehaviour
 		Draw_Spielinfo();
 		if ((typ_spieler[akt_spieler] == 2) && gui_script.blinken)
 		{
-			GUI.DrawTexture(new Rect((float)864 * scx, (float)572 * scy, (float)128 * scx, (float)64 * scy), gui_script.bmpCPU);
+			GUI.DrawTexture(new Rect(864 * scx, 572 * scy, 128 * scx, 64 * scy), gui_script.bmpCPU);
 		}
 	}
 
@@ -301,7 +290,7 @@ public partial class WordJiggleScript : MonoBehaviour
 
 	public virtual System.Collections.IEnumerator Eintragen_KI(string was)
 	{
-		yield return new WaitForSeconds((float)2);
+		yield return new WaitForSeconds(2);
 		gef_wort = was;
 		Wortpunkte_Berechnen();
 		Init_Eintragen();
@@ -475,19 +464,19 @@ public partial class WordJiggleScript : MonoBehaviour
 		{
 			po_x = start + (posBonus2 * r_bs);
 			po_y = 540;
-			GUI.DrawTexture(new Rect((float)po_x * scx, (float)po_y * scy, (float)r_bs * scx, (float)r_bs * scy), bmpBonus2);
+			GUI.DrawTexture(new Rect(po_x * scx, po_y * scy, r_bs * scx, r_bs * scy), bmpBonus2);
 		}
 		if (posBonus3 > 0)
 		{
 			po_x = start + (posBonus3 * r_bs);
 			po_y = 540;
-			GUI.DrawTexture(new Rect((float)po_x * scx, (float)po_y * scy, (float)r_bs * scx, (float)r_bs * scy), bmpBonus3);
+			GUI.DrawTexture(new Rect(po_x * scx, po_y * scy, r_bs * scx, r_bs * scy), bmpBonus3);
 		}
 		if (posBonus4 > 0)
 		{
 			po_x = start + (posBonus4 * r_bs);
 			po_y = 540;
-			GUI.DrawTexture(new Rect((float)po_x * scx, (float)po_y * scy, (float)r_bs * scx, (float)r_bs * scy), bmpBonus4);
+			GUI.DrawTexture(new Rect(po_x * scx, po_y * scy, r_bs * scx, r_bs * scy), bmpBonus4);
 		}
 	}
 
@@ -498,7 +487,7 @@ public partial class WordJiggleScript : MonoBehaviour
 		{
 			int px = 64 + (r * 64) - (r_bs / 2);
 			int py = 604 - (r_bs / 2);
-			rectWort[r] = new Rect((float)px * scx, (float)py * scy, (float)r_bs * scx, (float)r_bs * scy);
+			rectWort[r] = new Rect(px * scx, py * scy, r_bs * scx, r_bs * scy);
 		}
 	}
 
@@ -521,7 +510,7 @@ public partial class WordJiggleScript : MonoBehaviour
 		}
 		GUI.contentColor = Color.white;
 		GUI.skin.label.font = fntBSWert;
-		GUI.Label(new Rect((float)609 * scx, (float)524 * scy, (float)68 * scx, (float)43 * scy), wort_punkte.ToString());
+		GUI.Label(new Rect(609 * scx, 524 * scy, 68 * scx, 43 * scy), wort_punkte.ToString());
 	}
 
 	public virtual void Reset_Wort()
@@ -658,7 +647,7 @@ public partial class WordJiggleScript : MonoBehaviour
 		bool all_gone = true;
 		for (int i = 1; i <= cnt_wuerfel; i++)
 		{
-			if (Convert.ToBoolean(t_wuerfel[i].zeigen) == false)
+			if (t_wuerfel[i].zeigen == false)
 			{
 				all_gone = false;
 				continue;
@@ -730,9 +719,9 @@ public partial class WordJiggleScript : MonoBehaviour
 					t_wuerfel[wuerfelzaehler].bs[i_2] = buchstaben[i_2 - 1];
 					t_wuerfel[wuerfelzaehler].wert[i_2] = wortbuch.Get_BSWert(buchstaben[i_2 - 1]);
 				}
-				float bs_breit = (float)60 * scx;
-				float posx = UnityEngine.Random.Range(bs_breit, (float)Screen.width - bs_breit);
-				float posy = UnityEngine.Random.Range((bs_breit + 50), (float)Screen.height - bs_breit - 120);
+				float bs_breit = 60 * scx;
+				float posx = UnityEngine.Random.Range(bs_breit, Screen.width - bs_breit);
+				float posy = UnityEngine.Random.Range((bs_breit + 50), Screen.height - bs_breit - 120);
 				t_wuerfel[wuerfelzaehler].pos = new Rect(posx * scx, posy * scy, bs_breit, bs_breit);
 				t_wuerfel[wuerfelzaehler].center = new Vector2((posx + (bs_breit / 2)) * scx, (posy + (bs_breit / 2)) * scy);
 				t_wuerfel[wuerfelzaehler].rot = UnityEngine.Random.Range(-30, 30);
@@ -774,8 +763,8 @@ public partial class WordJiggleScript : MonoBehaviour
 			t_wuerfel[i].rot = UnityEngine.Random.Range(-30, 30);
 			t_wuerfel[i].pos = new Rect(r_bs, py, r_size, r_size);
 			t_wuerfel[i].center = new Vector2(r_bs + (r_size / 2), py + (r_size / 2));
-			t_wuerfel[i].timer_zeigen = Time.time + (float)0.1 + ((i - 1) * (float)0.1);
-			t_wuerfel[i].timer_ende = t_wuerfel[i].timer_zeigen + (float)0.5;
+			t_wuerfel[i].timer_zeigen = Time.time + 0.1f + ((i - 1) * 0.1f);
+			t_wuerfel[i].timer_ende = t_wuerfel[i].timer_zeigen + 0.5f;
 			t_wuerfel[i].klang_los = false;
 		}
 		wuerfel_string = string.Empty;
@@ -794,7 +783,7 @@ public partial class WordJiggleScript : MonoBehaviour
 		{
 			GameObject mein_wuerfel = GameObject.Find("wuerfel_" + i);
 			int force = 1000;
-			mein_wuerfel.rigidbody.AddForceAtPosition(new UnityEngine.Vector3(UnityEngine.Random.Range(-force, force), UnityEngine.Random.Range(0, force), UnityEngine.Random.Range(-force, force)), mein_wuerfel.transform.position);
+			mein_wuerfel.rigidbody.AddForceAtPosition(new Vector3(UnityEngine.Random.Range(-force, force), UnityEngine.Random.Range(0, force), UnityEngine.Random.Range(-force, force)), mein_wuerfel.transform.position);
 		}
 		wuerfel_timer = Time.time + 1;
 	}
@@ -809,7 +798,7 @@ public partial class WordJiggleScript : MonoBehaviour
 		{
 			GameObject mein_wuerfel = GameObject.Find("wuerfel_" + i);
 			BoxCollider mein_coll = (BoxCollider)mein_wuerfel.AddComponent(typeof(BoxCollider));
-			mein_coll.size = new UnityEngine.Vector3(2, 2, 2);
+			mein_coll.size = new Vector3(2, 2, 2);
 			Vector3 coll_center = mein_coll.center;
 			coll_center.y = 1;
 			mein_coll.center = coll_center;
