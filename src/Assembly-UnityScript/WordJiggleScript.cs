@@ -263,8 +263,7 @@ public class WordJiggleScript : MonoBehaviour
 		{
 			return;
 		}
-		string status = ki_status;
-		if (status == "warte_wuerfel")
+		if (ki_status == "warte_wuerfel")
 		{
 			if (wuerfeln_fertig)
 			{
@@ -272,10 +271,9 @@ public class WordJiggleScript : MonoBehaviour
 				ki_status = "finde_wort";
 			}
 		}
-		else if (status == "finde_wort")
+		else if (ki_status == "finde_wort")
 		{
-			string x = wortbuch.Finde_Wort(wuerfel_string);
-			StartCoroutine_Auto(Eintragen_KI(x));
+			StartCoroutine_Auto(Eintragen_KI(wortbuch.Finde_Wort(wuerfel_string)));
 			ki_status = "wort_eintragen";
 		}
 	}
@@ -317,25 +315,24 @@ public class WordJiggleScript : MonoBehaviour
 		if ((Time.time > ki_wait_timer) && (ki_wait_timer != 0))
 		{
 			utils.DebugLog("KI_Wait Aktion: " + ki_wait_danach);
-			string aktion = ki_wait_danach;
-			if (aktion == "neue_runde")
+			if (ki_wait_danach == "neue_runde")
 			{
 				ki_wait_danach = string.Empty;
 				gui_script.menu_modus = 0;
 				Neue_Runde();
 			}
-			else if (aktion == "punkte_liste")
+			else if (ki_wait_danach == "punkte_liste")
 			{
 				ki_wait_danach = string.Empty;
 				gui_script.Init_PunkteListe();
 			}
-			else if (aktion == "eintragen")
+			else if (ki_wait_danach == "eintragen")
 			{
 				ki_wait_danach = string.Empty;
 				Wortpunkte_Berechnen();
 				Init_Eintragen();
 			}
-			else if (aktion == "menu")
+			else if (ki_wait_danach == "menu")
 			{
 				ki_wait_danach = string.Empty;
 				gui_script.Init_Menu();
@@ -579,8 +576,7 @@ public class WordJiggleScript : MonoBehaviour
 			utils.Klang("click");
 			gef_wort = gef_wort + t_wuerfel[cur_w].bs[t_wuerfel[cur_w].akt_seite];
 			t_wuerfel[cur_w].zeigen = false;
-			bool erg = wortbuch.Check_Buch(gef_wort);
-			wort_ok = erg;
+			wort_ok = wortbuch.Check_Buch(gef_wort);
 			Wortpunkte_Berechnen();
 		}
 	}
@@ -603,8 +599,7 @@ public class WordJiggleScript : MonoBehaviour
 					break;
 				}
 			}
-			bool erg = wortbuch.Check_Buch(gef_wort);
-			wort_ok = erg;
+			wort_ok = wortbuch.Check_Buch(gef_wort);
 			Wortpunkte_Berechnen();
 			break;
 		}
