@@ -412,9 +412,9 @@ public class WordJiggleScript : MonoBehaviour
 
 	public virtual void Draw_Spielinfo()
 	{
-		float som = rest_zeit * 100f / denk_zeit;
+		float prozent = rest_zeit * 100f / denk_zeit;
 		Rect rect = rectZeitbalken;
-		rect.width = rectZeitbalken.width * som / 100;
+		rect.width = rectZeitbalken.width * prozent / 100;
 		GUI.DrawTexture(rect, bmpZeitbalken);
 		Rect rect2 = rectZeitbalken;
 		rect2.y = 33 * scy;
@@ -709,10 +709,10 @@ public class WordJiggleScript : MonoBehaviour
 				t_wuerfel[wuerfelzaehler].bs = new string[7];
 				t_wuerfel[wuerfelzaehler].wert = new int[7];
 				string[] buchstaben = zeilen[i].Split(',');
-				for (int i_2 = 1; i_2 <= 6; i_2++)
+				for (int seite = 1; seite <= 6; seite++)
 				{
-					t_wuerfel[wuerfelzaehler].bs[i_2] = buchstaben[i_2 - 1];
-					t_wuerfel[wuerfelzaehler].wert[i_2] = wortbuch.Get_BSWert(buchstaben[i_2 - 1]);
+					t_wuerfel[wuerfelzaehler].bs[seite] = buchstaben[seite - 1];
+					t_wuerfel[wuerfelzaehler].wert[seite] = wortbuch.Get_BSWert(buchstaben[seite - 1]);
 				}
 				float bs_breit = 60 * scx;
 				float posx = UnityEngine.Random.Range(bs_breit, Screen.width - bs_breit);
@@ -732,7 +732,7 @@ public class WordJiggleScript : MonoBehaviour
 
 	public virtual void Start_Wuerfeln()
 	{
-		int r_bs;
+		int px;
 		int py;
 		wuerfeln_fertig = false;
 		wuerfeln_gestartet = true;
@@ -747,17 +747,17 @@ public class WordJiggleScript : MonoBehaviour
 			float r_size = 90 * scx;
 			if (i <= 7)
 			{
-				r_bs = (int)((r_box.x + ((r_box.width / 7) * (i - 1))) + (r_size / 4));
+				px = (int)((r_box.x + ((r_box.width / 7) * (i - 1))) + (r_size / 4));
 				py = (int)(r_box.y + (rectGrueneFlaeche.height / 3) - (r_size / 2));
 			}
 			else
 			{
-				r_bs = (int)((r_box.x + ((r_box.width / 7) * (i - 1 - 7))) + (r_size / 2) + (r_size / 4));
+				px = (int)((r_box.x + ((r_box.width / 7) * (i - 1 - 7))) + (r_size / 2) + (r_size / 4));
 				py = (int)(r_box.y + ((rectGrueneFlaeche.height / 3) * 2) - (r_size / 2));
 			}
 			t_wuerfel[i].rot = UnityEngine.Random.Range(-30, 30);
-			t_wuerfel[i].pos = new Rect(r_bs, py, r_size, r_size);
-			t_wuerfel[i].center = new Vector2(r_bs + (r_size / 2), py + (r_size / 2));
+			t_wuerfel[i].pos = new Rect(px, py, r_size, r_size);
+			t_wuerfel[i].center = new Vector2(px + (r_size / 2), py + (r_size / 2));
 			t_wuerfel[i].timer_zeigen = Time.time + 0.1f + ((i - 1) * 0.1f);
 			t_wuerfel[i].timer_ende = t_wuerfel[i].timer_zeigen + 0.5f;
 			t_wuerfel[i].klang_los = false;

@@ -288,7 +288,7 @@ public class GUIScript : MonoBehaviour{
 	}//end 
 	
 	public virtual void Update_Setup(){
-		int x1;
+		int y1;
 		
 		if (utils.MausRect(rect_mp_back)) {
 			utils.DebugLog("zurueck");
@@ -302,15 +302,15 @@ public class GUIScript : MonoBehaviour{
 		
 		//Schalter fuer Spieler, CPU, aus
 		for (int y=1; y <= 6; y++) {
-			x1 = 175 + (y - 1) * 64;	//Zeilenabstand 64
+			y1 = 175 + (y - 1) * 64;	//Zeilenabstand 64
 			
-			if (utils.MausRect(new Rect(800 * scx, x1 * scy, 96 * scx, 64 * scy))) 
+			if (utils.MausRect(new Rect(800 * scx, y1 * scy, 96 * scx, 64 * scy))) 
 				game_script.typ_spieler[y] = 0;
 			
-			if (utils.MausRect(new Rect(608 * scx, x1 * scy, 96 * scx, 64 * scy))) 
+			if (utils.MausRect(new Rect(608 * scx, y1 * scy, 96 * scx, 64 * scy))) 
 				game_script.typ_spieler[y] = 1;
 			
-			if (utils.MausRect(new Rect(704 * scx, x1 * scy, 96 * scx, 64 * scy))) 
+			if (utils.MausRect(new Rect(704 * scx, y1 * scy, 96 * scx, 64 * scy))) 
 				game_script.typ_spieler[y] = 2;
 		}//end for		
 	}//end 
@@ -351,12 +351,12 @@ public class GUIScript : MonoBehaviour{
 		
 		//Zeilenabstand 64
 		for (int y=1; y <= 6; y++) {
-			int a = game_script.typ_spieler[y];
+			int typ = game_script.typ_spieler[y];
 			
 			//Auswahlknopf berechnen abhängig vom ausgewählten Spielertyp
-			if (a == 0) x2 = 800;		//Off
-			else if (a == 1) x2 = 608;	//Spieler
-			else if (a == 2) x2 = 704;	//CPU
+			if (typ == 0) x2 = 800;		//Off
+			else if (typ == 1) x2 = 608;	//Spieler
+			else if (typ == 2) x2 = 704;	//CPU
 			
 			y2 = 175 + (y - 1) * 64;	//Zeilenabstand 64
 			
@@ -589,16 +589,16 @@ public class GUIScript : MonoBehaviour{
 		
 		for (x = 1; x <= game_script.max_runden; x++){
 			if (game_script.punkte[x, game_script.akt_spieler] > 0){
-				yy = 350;
-				xx = 65 + (x - 1) * 32;
-				GUI.Label(new Rect(yy * scx, xx * scy, 200 * scx, 32 * scy),game_script.punkte[x, game_script.akt_spieler].ToString());	
+				xx = 350;
+				yy = 65 + (x - 1) * 32;
+				GUI.Label(new Rect(xx * scx, yy * scy, 200 * scx, 32 * scy),game_script.punkte[x, game_script.akt_spieler].ToString());	
 			}
 		}//end for x
 		
-		yy = 350; 
-		xx = 65 + (game_script.max_runden * 32);
+		xx = 350; 
+		yy = 65 + (game_script.max_runden * 32);
 		
-		GUI.Label(new Rect(yy * scx, xx * scy, 200 * scx, 32 * scy), 
+		GUI.Label(new Rect(xx * scx, yy * scy, 200 * scx, 32 * scy), 
 					game_script.gesamt_punkte[game_script.akt_spieler].ToString());	
 
 		
@@ -649,16 +649,16 @@ public class GUIScript : MonoBehaviour{
 		for (int i = 1; i <= game_script.anz_spieler; i++) {
 			for (int j = 1; j <= game_script.max_runden; j++) {
 				if (game_script.punkte[j, i] > 0) {
-					y = 192 + (i - 1) * xx;
-					x = 64 + (j - 1) * yy;
-					GUI.Label(new Rect(y * scx, x * scy, xx * scx, yy * scy),game_script.punkte[j, i].ToString());	
+					x = 192 + (i - 1) * xx;
+					y = 64 + (j - 1) * yy;
+					GUI.Label(new Rect(x * scx, y * scy, xx * scx, yy * scy),game_script.punkte[j, i].ToString());	
 				}//end if
 			}//end for j
 			
 			if (game_script.gesamt_punkte[i] > 0) {
-				y = 192 + (i - 1) * 64;
-				x = 64 + game_script.max_runden * 32;
-				GUI.Label(new Rect(y * scx, x * scy, xx * scx, yy * scy),game_script.gesamt_punkte[i].ToString());	
+				x = 192 + (i - 1) * 64;
+				y = 64 + game_script.max_runden * 32;
+				GUI.Label(new Rect(x * scx, y * scy, xx * scx, yy * scy),game_script.gesamt_punkte[i].ToString());	
 			}//end if
 		}//end for i
 		
@@ -734,11 +734,11 @@ public class GUIScript : MonoBehaviour{
 		GUI.contentColor = Color.black;
 		
 		for (int i = 1; i <= 6; i++) {
-			int xx = ((hiscore.hs_seite - 1) * hiscore.hs_pro_seite) + i;
-			if (xx <= hiscore.hs_max_plaetze) {
-				GUI.Label(new Rect(64 * scx, (192 + (i - 1) * 64) * scy, 96 * scx, 64 * scy), xx.ToString());
-				GUI.Label(new Rect(192 * scx, (192 + (i - 1) * 64) * scy, 480 * scx, 64 * scy), hiscore.hs_name[xx]);
-				GUI.Label(new Rect(704 * scx, (192 + (i - 1) * 64) * scy, 256 * scx, 64 * scy), hiscore.hs_punkte[xx].ToString());
+			int platz = ((hiscore.hs_seite - 1) * hiscore.hs_pro_seite) + i;
+			if (platz <= hiscore.hs_max_plaetze) {
+				GUI.Label(new Rect(64 * scx, (192 + (i - 1) * 64) * scy, 96 * scx, 64 * scy), platz.ToString());
+				GUI.Label(new Rect(192 * scx, (192 + (i - 1) * 64) * scy, 480 * scx, 64 * scy), hiscore.hs_name[platz]);
+				GUI.Label(new Rect(704 * scx, (192 + (i - 1) * 64) * scy, 256 * scx, 64 * scy), hiscore.hs_punkte[platz].ToString());
 			}//end if
 		}//end for
 		
