@@ -208,7 +208,7 @@ public class WordJiggleScript : MonoBehaviour
 		Draw_Spielinfo();
 		if ((typ_spieler[akt_spieler] == 2) && gui_script.blinken)
 		{
-			GUI.DrawTexture(new Rect(864 * scx, 572 * scy, 128 * scx, 64 * scy), gui_script.bmpCPU);
+			GUI.DrawTexture(rectOK, gui_script.bmpCPU);
 		}
 	}
 
@@ -482,7 +482,7 @@ public class WordJiggleScript : MonoBehaviour
 		int r_bs = 64;
 		for (int r = 0; r < 10; r++)
 		{
-			int px = 64 + (r * 64) - (r_bs / 2);
+			int px = 64 + (r * r_bs) - (r_bs / 2);
 			int py = 604 - (r_bs / 2);
 			rectWort[r] = new Rect(px * scx, py * scy, r_bs * scx, r_bs * scy);
 		}

@@ -219,22 +219,22 @@ public class GUIScript : MonoBehaviour{
 	}
 	
 	public virtual void Update_Menu(){
-		if (utils.MausRect(new Rect(352 * scx, 172 * scy, 320 * scx, 64 * scy))) {
+		if (utils.MausRect(rect_btn_singleplayer)) {
 			utils.DebugLog("Einzelspieler");
 			StartCoroutine_Auto(Start_Einzelspiel());
 		}
 		
-		if (utils.MausRect(new Rect(352 * scx, 268 * scy, 320 * scx, 64 * scy))) {
+		if (utils.MausRect(rect_btn_multiplayer)) {
 			utils.DebugLog("Mehrspieler");
 			Init_Setup();
 		}//end if
 		
-		if (utils.MausRect(new Rect(352 * scx, 364 * scy, 320 * scx, 64 * scy))) {
+		if (utils.MausRect(rect_btn_options)) {
 			utils.DebugLog("Optionen");
 			Init_Optionen(false);
 		}//end if
 		
-		if (utils.MausRect(new Rect(352 * scx, 460 * scy, 320 * scx, 64 * scy))) {
+		if (utils.MausRect(rect_btn_highscores)) {
 			utils.DebugLog("Highscores");
 			Init_HighscoreListe();
 		}//end if
@@ -590,15 +590,15 @@ public class GUIScript : MonoBehaviour{
 		for (x = 1; x <= game_script.max_runden; x++){
 			if (game_script.punkte[x, game_script.akt_spieler] > 0){
 				xx = 350;
-				yy = 65 + (x - 1) * 32;
-				GUI.Label(new Rect(xx * scx, yy * scy, 200 * scx, 32 * scy),game_script.punkte[x, game_script.akt_spieler].ToString());	
+				yy = 65 + (x - 1) * zz;
+				GUI.Label(new Rect(xx * scx, yy * scy, 200 * scx, zz * scy),game_script.punkte[x, game_script.akt_spieler].ToString());	
 			}
 		}//end for x
 		
 		xx = 350; 
-		yy = 65 + (game_script.max_runden * 32);
+		yy = 65 + (game_script.max_runden * zz);
 		
-		GUI.Label(new Rect(xx * scx, yy * scy, 200 * scx, 32 * scy), 
+		GUI.Label(new Rect(xx * scx, yy * scy, 200 * scx, zz * scy), 
 					game_script.gesamt_punkte[game_script.akt_spieler].ToString());	
 
 		
@@ -656,8 +656,8 @@ public class GUIScript : MonoBehaviour{
 			}//end for j
 			
 			if (game_script.gesamt_punkte[i] > 0) {
-				x = 192 + (i - 1) * 64;
-				y = 64 + game_script.max_runden * 32;
+				x = 192 + (i - 1) * xx;
+				y = 64 + game_script.max_runden * yy;
 				GUI.Label(new Rect(x * scx, y * scy, xx * scx, yy * scy),game_script.gesamt_punkte[i].ToString());	
 			}//end if
 		}//end for i
@@ -706,7 +706,7 @@ public class GUIScript : MonoBehaviour{
 		}//end if	
 		
 		//ok-button
-		if (utils.MausRect(new Rect(480 * scx, 582 * scy, 128 * scx, 64 * scy))) 
+		if (utils.MausRect(rect_hs_ok)) 
 			Init_Menu();
 	}//end 
 	
@@ -733,7 +733,7 @@ public class GUIScript : MonoBehaviour{
 		GUI.skin.label.font = fntHiscore;
 		GUI.contentColor = Color.black;
 		
-		for (int i = 1; i <= 6; i++) {
+		for (int i = 1; i <= hiscore.hs_pro_seite; i++) {
 			int platz = ((hiscore.hs_seite - 1) * hiscore.hs_pro_seite) + i;
 			if (platz <= hiscore.hs_max_plaetze) {
 				GUI.Label(new Rect(64 * scx, (192 + (i - 1) * 64) * scy, 96 * scx, 64 * scy), platz.ToString());
