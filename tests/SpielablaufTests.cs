@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 using static Spiel;
 
-public class JobTests
+public class SpielablaufTests
 {
 	static readonly string[] Menu = { "Single player", "Multiplayer", "Options", "Highscores", "Help", "Quit" };
 
